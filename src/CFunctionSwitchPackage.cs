@@ -1,5 +1,6 @@
 using System;
 using SimpleInjector;
+using SimpleInjector.Advanced;
 using SimpleInjector.Packaging;
 using Common.Feature.Mode;
 using Common.Internal;
