@@ -86,14 +86,11 @@ namespace Resolver
 
         public virtual Boolean Set(FunctionSwitch pItem)
         {
-            Boolean ret;
             using (var d = new CDeviceInstM(pItem.Device))
             {
-                // Returns the native layer's result; ret is captured inside the using block, so
-                // the wrapper is disposed before returning.
-                ret = Resolver.Module1.FunctionSwitch_SetFunctionStates(d.DeviceInst(),pItem.FNKeyState, pItem.MediaKeyState);
+                // Returns the native layer's result; the wrapper is disposed before returning.
+                return Resolver.Module1.FunctionSwitch_SetFunctionStates(d.DeviceInst(),pItem.FNKeyState, pItem.MediaKeyState);
             }
-            return ret;
         }
 
         public virtual Boolean Get(ref FunctionSwitch rpItem)
