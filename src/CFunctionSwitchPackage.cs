@@ -23,7 +23,7 @@ namespace Resolver
         {
             // Native initialisation happens here, before the container can build the resolver that
             // calls into the native layer.
-            Resolver.Module1.Feature_Init();
+            Resolver.FunctionSwitchModule.Feature_Init();
         }
 
         #endregion
@@ -45,7 +45,7 @@ namespace Resolver
             if (disposing)
             {
                 //Dispose managed resources
-                Resolver.Module1.Feature_DeInit();
+                Resolver.FunctionSwitchModule.Feature_DeInit();
             }
         }
         public void Dispose()

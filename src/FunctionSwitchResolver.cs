@@ -37,13 +37,13 @@ namespace Resolver
                 // remove and set all follow this pattern.
                 using (var d = new CDeviceInstM(connectedDevice.Device))
                 {
-        			 Resolver.Module1.Feature_AddDevice(d.DeviceInst());
+                    Resolver.FunctionSwitchModule.Feature_AddDevice(d.DeviceInst());
                 }
             }
 
             // Id is read from the native module only after the existing devices have been
             // registered.
-            this.Id = Resolver.Module1.Feature_GetModulePid();
+            this.Id = Resolver.FunctionSwitchModule.Feature_GetModulePid();
         }
         
         // Handlers to react on detected or removed devices
@@ -54,7 +54,7 @@ namespace Resolver
             // Create wrapper and add the C++ concrete implementation to the interface
             using (var d = new CDeviceInstM(args.Device))
             {
-                Resolver.Module1.Feature_AddDevice(d.DeviceInst());
+                Resolver.FunctionSwitchModule.Feature_AddDevice(d.DeviceInst());
             }
           
         }
@@ -64,7 +64,7 @@ namespace Resolver
             // Create wrapper and remove the C++ concrete implementation from the interface
             using (var d = new CDeviceInstM(args.Device))
             {
-                Resolver.Module1.Feature_RemoveDevice(d.DeviceInst());
+                Resolver.FunctionSwitchModule.Feature_RemoveDevice(d.DeviceInst());
             }
         }
 
@@ -89,7 +89,7 @@ namespace Resolver
             using (var d = new CDeviceInstM(pItem.Device))
             {
                 // Returns the native layer's result; the wrapper is disposed before returning.
-                return Resolver.Module1.FunctionSwitch_SetFunctionStates(d.DeviceInst(),pItem.FNKeyState, pItem.MediaKeyState);
+                return Resolver.FunctionSwitchModule.FunctionSwitch_SetFunctionStates(d.DeviceInst(),pItem.FNKeyState, pItem.MediaKeyState);
             }
         }
 

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 namespace Resolver
 {
     // The extern C interface of the native FunctionSwitch feature module
-    internal static class Module1
+    internal static class FunctionSwitchModule
     {
         #region Native functions
 
